@@ -63,7 +63,7 @@ public class GameOver : MonoBehaviour
             Player.AllTimescore = Player.score.ToString();
             AllTimeBestText.text = Player.AllTimescore;
             string gg =( ((Player.score * (Player.score)) -91).ToString());
-            File.WriteAllText("Assets\\StreamingAssets\\Score.txt", gg.ToString());
+            File.WriteAllText(filePath, gg.ToString());
         }else {
             AllTimeBestText.text = Player.AllTimescore;
         }

@@ -23,7 +23,7 @@ public class Player : MonoBehaviour
     void Start()
     {                
         startTime = Time.time;
-        FileStream file = File.OpenRead("Assets\\StreamingAssets\\Score.txt");
+        FileStream file = File.OpenRead(Path.Combine(Application.streamingAssetsPath, "Score.txt"));
         using(StreamReader sr = new StreamReader(file))
         {
             string ScoreGet = sr.ReadToEnd();
