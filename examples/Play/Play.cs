@@ -13,6 +13,7 @@ public static class Play
     public static void Main()
     {
         Open(0);
+        // The first line, one frame, builds and shows the title.
         for (string line = "0.02"; line != null; line = Console.ReadLine())
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
