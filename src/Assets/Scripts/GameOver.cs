@@ -19,7 +19,7 @@ public class GameOver : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {               
-        FindObjectOfType<Player>().OnPlayerDeath += OnGameOVer;
+        FindObjectOfType<Player>().OnPlayerDeath += OnGameOver;
         restartCount = 0;
     }
 
@@ -46,7 +46,7 @@ public class GameOver : MonoBehaviour
             SerializedData = ("Score," + Player.score.ToString());
     }
 
-    void OnGameOVer(){
+    void OnGameOver(){
         GameOverScreen.SetActive(true);
         scoreText.text = Player.score.ToString();
         gameOver = true;
@@ -62,8 +62,7 @@ public class GameOver : MonoBehaviour
          if(Player.score > AllTimeScoreINT){
             Player.AllTimescore = Player.score.ToString();
             AllTimeBestText.text = Player.AllTimescore;
-            string gg =( ((Player.score * (Player.score)) -91).ToString());
-            File.WriteAllText(filePath, gg.ToString());
+            File.WriteAllText(filePath, (Player.score * Player.score - 91).ToString());
         }else {
             AllTimeBestText.text = Player.AllTimescore;
         }
