@@ -43,7 +43,7 @@ public class GameOver : MonoBehaviour
     }
 
     void saveData(){
-            SerializedData = ("Score," + Player.score.ToString());
+            SerializedData = "Score," + Player.score.ToString();
     }
 
     void OnGameOver(){

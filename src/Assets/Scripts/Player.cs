@@ -27,7 +27,7 @@ public class Player : MonoBehaviour
         using(StreamReader sr = new StreamReader(file))
         {
             string ScoreGet = sr.ReadToEnd();
-            AllTimescore = Mathf.Sqrt(Convert.ToInt32(ScoreGet) + (91)).ToString();
+            AllTimescore = Mathf.Sqrt(Convert.ToInt32(ScoreGet) + 91).ToString();
             score = 0;
             PauseCount = 0;
         }
@@ -37,7 +37,7 @@ public class Player : MonoBehaviour
     float deltaPosition;
     void Update()
     {
-        scorerealtime.text = (score).ToString();
+        scorerealtime.text = score.ToString();
         //일시정지
         if(Input.GetKeyDown(KeyCode.Escape)){
             PauseCount += 1;
@@ -54,11 +54,10 @@ public class Player : MonoBehaviour
 
 
         // 새 움직임
-        var aa = velocity - downVelocity;
-        animator.SetFloat("VertVelo", aa);
+        animator.SetFloat("VertVelo", velocity - downVelocity);
 
-        speed = (10f+((Time.time - startTime)/(50)));
-        downVelocity = (4f+((Time.time - startTime)/(500)));
+        speed = (10f+(Time.time - startTime)/50);
+        downVelocity = (4f+(Time.time - startTime)/500);
 
         //바닥 충돌
             if(transform.position.y < -4.19f) {
