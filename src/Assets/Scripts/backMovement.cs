@@ -16,11 +16,11 @@ public class backMovement : MonoBehaviour
     {
         player = FindObjectOfType<Player>();
         backSpeed = (2f+(Time.time - startTime)/10);
-        barVelocity();
+        backVelocity();
 
     }
 
-    void barVelocity()
+    void backVelocity()
     {
         transform.position += new Vector3(-4f *(backSpeed/10)* Time.deltaTime, 0, 0);
     }
