@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// One test a job of ../shared/PLAN.md, through the scenes that examples/Play builds.
+// One test a job of the game, through the scenes that examples/Play builds.
 public class JobTests
 {
     static readonly string ScoreFile = Path.Combine(Application.streamingAssetsPath, "Score.txt");
