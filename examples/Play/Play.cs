@@ -14,7 +14,7 @@ public static class Play
     {
         Open(0);
         // The first line, one frame, builds and shows the title.
-        for (string line = "0.02"; line != null; line = Console.ReadLine())
+        for (string line = Frame.ToString(CultureInfo.InvariantCulture); line != null; line = Console.ReadLine())
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             Run(float.Parse(words[0], CultureInfo.InvariantCulture), words.Skip(1).Select(Enum.Parse<KeyCode>).ToArray());
